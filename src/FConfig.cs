@@ -280,6 +280,8 @@ namespace eDocPluginBarcodeSplit
 
         private void cbProfiles_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Mono raises this with no selection when the selected item is removed.
+            if (this.cbProfiles.SelectedIndex < 0) return;
             // The pending edits are saved or dropped before the controls are reloaded with the
             // newly selected profile.
             if (!fromLoad) SaveDirty();
@@ -540,18 +542,28 @@ namespace eDocPluginBarcodeSplit
 
     }
     /// <summary>
-    /// Window owner that is always whatever window is in the foreground when Handle is read.
+    /// Window owner that is always whatever window is in the foreground when Handle is read;
+    /// where user32 has no GetForegroundWindow (Mono), the active form, else a hidden form.
     /// </summary>
     class ForeWnd : IWin32Window
     {
         [System.Runtime.InteropServices.DllImport("user32.dll")]
         static private extern IntPtr GetForegroundWindow();
 
+        static private Form hiddenForm;
+
         public IntPtr Handle
         {
             get
             {
-                return GetForegroundWindow();
+                try
+                {
+                    return GetForegroundWindow();
+                }
+                catch (EntryPointNotFoundException)
+                {
+                    return (Form.ActiveForm ?? (hiddenForm = hiddenForm ?? new Form())).Handle;
+                }
             }
         }
 

@@ -262,7 +262,7 @@ namespace eDocPluginBarcodeSplit
 			{
 				if( MyUtils.ePort == null )
 				{
-					MyUtils.ePort = (eDocPort32.Port)Activator.CreateInstance( Type.GetTypeFromCLSID( new Guid( "34023581-E0C5-4605-B27E-8DDD5602342B" ) ) );
+					MyUtils.ePort = new eDocPort32.Port();
 				}
 			}
 			catch { }

@@ -53,7 +53,7 @@ namespace eDocPluginBarcodeSplit
 			{
 				try
 				{
-					ePort = (eDocPort32.Port)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("34023581-E0C5-4605-B27E-8DDD5602342B")));
+					ePort = new eDocPort32.Port();
 				}
 				catch
 				{
@@ -244,7 +244,7 @@ namespace eDocPluginBarcodeSplit
 			eDocPort32.Port xx = null;
 			try
 			{
-				xx = (eDocPort32.Port)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("34023581-E0C5-4605-B27E-8DDD5602342B")));
+				xx = new eDocPort32.Port();
 			}
 			catch { }
 			if( xx == null )

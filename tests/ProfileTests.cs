@@ -1,0 +1,164 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using GdPicture11;
+using Xunit;
+
+namespace eDocPluginBarcodeSplit.Tests
+{
+    [Collection("Program state")]
+    public class ProfileTests
+    {
+        private readonly string folder = Helpers.TempFolder();
+
+        public ProfileTests()
+        {
+            // A printer of its own, so that its registry key is new.
+            MyUtils.argPrinterAlt = "test " + Guid.NewGuid().ToString("N");
+            MyUtils.profilesFolder = folder;
+            MyUtils.xmlFiles.GetXMLFilesFromFolder(folder);
+        }
+
+        private static XMLFiles NextStart()
+        {
+            XMLFiles files = new XMLFiles();
+            files.GetXMLFilesFromFolder(MyUtils.profilesFolder);
+            return files;
+        }
+
+        private static FConfig Open(bool isConfig, int milliseconds)
+        {
+            FConfig f = new FConfig();
+            f.isConfig = isConfig;
+            f.Show();
+            for (DateTime end = DateTime.Now.AddMilliseconds(milliseconds); DateTime.Now < end; )
+                Application.DoEvents();
+            return f;
+        }
+
+        private static string[] Types(XMLProfile profile)
+        {
+            return profile.RecognizeTypes.Select(t => t.ToString()).ToArray();
+        }
+
+        [Fact]
+        public void OkSavesTheSettingsThatTheNextStartReadsBack()
+        {
+            FConfig f = Open(true, 600);
+            Helpers.Field<TextBox>(f, "tbDestinationFolder").Text = "/tmp/parts";
+            Helpers.Field<CheckBox>(f, "cbAllowSelectDestFolder").Checked = true;
+            Helpers.Field<CheckBox>(f, "cbHideBarcodeMessage").Checked = true;
+            Helpers.Field<CheckBox>(f, "cbShowConfirmationMessage").Checked = false;
+            Helpers.Field<CheckBox>(f, "cbSelectProfile").Checked = true;
+            CheckedListBox types = Helpers.Field<CheckedListBox>(f, "clbBarcodeTypes");
+            types.SetItemChecked(types.FindStringExact("EAN13"), true);
+            Helpers.Field<Button>(f, "buttonOK").PerformClick();
+
+            XMLFiles next = NextStart();
+            Assert.True(next.bAllowSelectProfile);
+            Assert.Equal(MyUtils.defaultProfileName, next.currentProfile.Name);
+            Assert.Equal("/tmp/parts", next.currentProfile.DestinationFolder);
+            Assert.True(next.currentProfile.AllowSelectDestFolder);
+            Assert.True(next.currentProfile.HideBarcodeMessage);
+            Assert.False(next.currentProfile.ShowConfirmationMessage);
+            Assert.Equal(new[] { "Code128", "EAN13" }, Types(next.currentProfile));
+        }
+
+        [Fact]
+        public void OkWithNoTypeCheckedSavesCode128AndCancelSavesNothing()
+        {
+            FConfig f = Open(true, 0);
+            Helpers.Field<Button>(f, "buttonOK").PerformClick();
+            Assert.Equal(new[] { "Code128" }, Types(NextStart().currentProfile));
+
+            f = Open(true, 0);
+            Helpers.Field<TextBox>(f, "tbDestinationFolder").Text = "/tmp/other";
+            Helpers.Field<Button>(f, "buttonCancel").PerformClick();
+            Assert.Equal("", NextStart().currentProfile.DestinationFolder);
+        }
+
+        [Fact]
+        public void TheDefaultProfileIsMadeOnceAndKept()
+        {
+            MyUtils.xmlFiles.currentProfile.DestinationFolder = "/tmp/kept";
+            MyUtils.xmlFiles.currentProfile.SaveXML();
+            XMLFiles next = NextStart();
+            Assert.Single(Directory.GetFiles(folder));
+            Assert.Equal("/tmp/kept", next.profiles.Single().DestinationFolder);
+        }
+
+        [Fact]
+        public void TheCurrentProfileComesBackAndTheDefaultStandsInForAMissingOne()
+        {
+            XMLProfile other = new XMLProfile();
+            other.Name = "Invoices";
+            other.SaveXML();
+            MyUtils.xmlFiles.GetXMLFilesFromFolder(folder);
+            MyUtils.xmlFiles.currentProfile = MyUtils.xmlFiles.profiles.Single(p => p.Name == "Invoices");
+            MyUtils.xmlFiles.SaveReg();
+            Assert.Equal("Invoices", NextStart().currentProfile.Name);
+
+            File.Delete(other.GetXmlPath(true));
+            Assert.Equal(MyUtils.defaultProfileName, NextStart().currentProfile.Name);
+        }
+
+        [Fact]
+        public void RenameMovesTheProfileFile()
+        {
+            XMLProfile other = new XMLProfile();
+            other.Name = "Invoices";
+            other.DestinationFolder = "/tmp/invoices";
+            other.SaveXML();
+            MyUtils.xmlFiles.GetXMLFilesFromFolder(folder);
+            MyUtils.xmlFiles.currentProfile = MyUtils.xmlFiles.profiles.Single(p => p.Name == "Invoices");
+            FConfig f = Open(true, 0);
+
+            Timer answer = new Timer();
+            answer.Interval = 100;
+            answer.Tick += (s, e) =>
+            {
+                SaveProfile dialog = Application.OpenForms.OfType<SaveProfile>().FirstOrDefault();
+                if (dialog == null) return;
+                answer.Stop();
+                Helpers.Field<TextBox>(dialog, "textBoxName").Text = "Bills";
+                Helpers.Field<Button>(dialog, "buttonOK").PerformClick();
+            };
+            answer.Start();
+            Helpers.Field<Button>(f, "btRename").PerformClick();
+
+            Assert.False(File.Exists(Path.Combine(folder, "Invoices.xml")));
+            XMLFiles next = NextStart();
+            Assert.Equal("Bills", next.currentProfile.Name);
+            Assert.Equal("/tmp/invoices", next.currentProfile.DestinationFolder);
+            f.Close();
+        }
+
+        [Fact]
+        public void ThePickerOnlyLetsAProfileBeChosen()
+        {
+            XMLProfile other = new XMLProfile();
+            other.Name = "Invoices";
+            other.SaveXML();
+            MyUtils.xmlFiles.GetXMLFilesFromFolder(folder);
+            FConfig f = Open(false, 0);
+            Assert.False(Helpers.Field<TextBox>(f, "tbDestinationFolder").Enabled);
+            Assert.Single(Helpers.Field<TabControl>(f, "tab").TabPages);
+
+            Helpers.Field<ComboBox>(f, "cbProfiles").SelectedIndex = 1;
+            Helpers.Field<Button>(f, "buttonOK").PerformClick();
+            Assert.Equal(DialogResult.OK, f.DialogResult);
+            Assert.Equal("Invoices", MyUtils.xmlFiles.currentProfile.Name);
+            Assert.Equal("Invoices", NextStart().currentProfile.Name);
+        }
+
+        [Fact]
+        public void MyMessageBoxOpens()
+        {
+            MyMessageBox box = new MyMessageBox();
+            box.Show();
+            Assert.True(box.Visible);
+            box.Close();
+        }
+    }
+}
