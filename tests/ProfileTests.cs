@@ -8,7 +8,7 @@ using Xunit;
 namespace eDocPluginBarcodeSplit.Tests
 {
     [Collection("Program state")]
-    public class ProfileTests
+    public class ProfileTests : IDisposable
     {
         private readonly string folder = Helpers.TempFolder();
 
@@ -18,6 +18,11 @@ namespace eDocPluginBarcodeSplit.Tests
             MyUtils.argPrinterAlt = "test " + Guid.NewGuid().ToString("N");
             MyUtils.profilesFolder = folder;
             MyUtils.xmlFiles.GetXMLFilesFromFolder(folder);
+        }
+
+        public void Dispose()
+        {
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(MyUtils.regPath + "\\" + MyUtils.argPrinterAlt, false);
         }
 
         private static XMLFiles NextStart()
