@@ -356,8 +356,9 @@ namespace eDocPluginBarcodeSplit
                 profile.AllowSelectDestFolder = MyUtils.xmlFiles.currentProfile.AllowSelectDestFolder;
                 profile.HideBarcodeMessage = MyUtils.xmlFiles.currentProfile.HideBarcodeMessage;
                 profile.ShowConfirmationMessage = MyUtils.xmlFiles.currentProfile.ShowConfirmationMessage;
-                // Copying the file carries over settings the field copies above leave out, such as
-                // barcode types. File.Copy throws if the target file already exists.
+                profile.RecognizeTypes.AddRange(MyUtils.xmlFiles.currentProfile.RecognizeTypes);
+                // Copying the file carries over anything else it holds. File.Copy throws if the
+                // target file already exists.
                 System.IO.File.Copy(xmlSource, profile.GetXmlPath(false));
                 MyUtils.xmlFiles.currentProfile = profile;
                 MyUtils.xmlFiles.SaveReg();

@@ -108,17 +108,9 @@ namespace eDocPluginBarcodeSplit.Tests
             Assert.Equal(MyUtils.defaultProfileName, NextStart().currentProfile.Name);
         }
 
-        [Fact]
-        public void RenameMovesTheProfileFile()
+        /// <summary>Answers the next SaveProfile dialog with the name given.</summary>
+        private static void Answer(string name)
         {
-            XMLProfile other = new XMLProfile();
-            other.Name = "Invoices";
-            other.DestinationFolder = "/tmp/invoices";
-            other.SaveXML();
-            MyUtils.xmlFiles.GetXMLFilesFromFolder(folder);
-            MyUtils.xmlFiles.currentProfile = MyUtils.xmlFiles.profiles.Single(p => p.Name == "Invoices");
-            FConfig f = Open(true, 0);
-
             Timer answer = new Timer();
             answer.Interval = 100;
             answer.Tick += (s, e) =>
@@ -126,17 +118,36 @@ namespace eDocPluginBarcodeSplit.Tests
                 SaveProfile dialog = Application.OpenForms.OfType<SaveProfile>().FirstOrDefault();
                 if (dialog == null) return;
                 answer.Stop();
-                Helpers.Field<TextBox>(dialog, "textBoxName").Text = "Bills";
+                Helpers.Field<TextBox>(dialog, "textBoxName").Text = name;
                 Helpers.Field<Button>(dialog, "buttonOK").PerformClick();
             };
             answer.Start();
-            Helpers.Field<Button>(f, "btRename").PerformClick();
+        }
 
-            Assert.False(File.Exists(Path.Combine(folder, "Invoices.xml")));
+        [Fact]
+        public void CopyAndRenameCarryTheSettingsAndMoveTheFile()
+        {
+            XMLProfile other = new XMLProfile();
+            other.Name = "Invoices";
+            other.DestinationFolder = "/tmp/invoices";
+            other.RecognizeTypes.Add(new Barcode1DTag(Barcode1DReaderType.Barcode1DReaderCode39));
+            other.SaveXML();
+            MyUtils.xmlFiles.GetXMLFilesFromFolder(folder);
+            MyUtils.xmlFiles.currentProfile = MyUtils.xmlFiles.profiles.Single(p => p.Name == "Invoices");
+            FConfig f = Open(true, 0);
+
+            Answer("Bills");
+            Helpers.Field<Button>(f, "btCopy").PerformClick();
+            Answer("Receipts");
+            Helpers.Field<Button>(f, "btRename").PerformClick();
+            Helpers.Field<Button>(f, "buttonOK").PerformClick();
+
+            Assert.False(File.Exists(Path.Combine(folder, "Bills.xml")));
             XMLFiles next = NextStart();
-            Assert.Equal("Bills", next.currentProfile.Name);
+            Assert.Equal(new[] { MyUtils.defaultProfileName, "Invoices", "Receipts" }, next.profiles.Select(p => p.Name));
+            Assert.Equal("Receipts", next.currentProfile.Name);
             Assert.Equal("/tmp/invoices", next.currentProfile.DestinationFolder);
-            f.Close();
+            Assert.Equal(new[] { "Code39" }, Types(next.currentProfile));
         }
 
         [Fact]
