@@ -42,6 +42,18 @@ namespace eDocPluginBarcodeSplit.Tests
             return f;
         }
 
+        /// <summary>Saves a second profile and loads the profiles again; returns it.</summary>
+        private XMLProfile Invoices()
+        {
+            XMLProfile invoices = new XMLProfile();
+            invoices.Name = "Invoices";
+            invoices.DestinationFolder = "/tmp/invoices";
+            invoices.RecognizeTypes.Add(new Barcode1DTag(Barcode1DReaderType.Barcode1DReaderCode39));
+            invoices.SaveXML();
+            MyUtils.xmlFiles.GetXMLFilesFromFolder(folder);
+            return MyUtils.xmlFiles.profiles.Single(p => p.Name == "Invoices");
+        }
+
         private static string[] Types(XMLProfile profile)
         {
             return profile.RecognizeTypes.Select(t => t.ToString()).ToArray();
@@ -96,15 +108,11 @@ namespace eDocPluginBarcodeSplit.Tests
         [Fact]
         public void TheCurrentProfileComesBackAndTheDefaultStandsInForAMissingOne()
         {
-            XMLProfile other = new XMLProfile();
-            other.Name = "Invoices";
-            other.SaveXML();
-            MyUtils.xmlFiles.GetXMLFilesFromFolder(folder);
-            MyUtils.xmlFiles.currentProfile = MyUtils.xmlFiles.profiles.Single(p => p.Name == "Invoices");
+            MyUtils.xmlFiles.currentProfile = Invoices();
             MyUtils.xmlFiles.SaveReg();
             Assert.Equal("Invoices", NextStart().currentProfile.Name);
 
-            File.Delete(other.GetXmlPath(true));
+            File.Delete(MyUtils.xmlFiles.currentProfile.GetXmlPath(true));
             Assert.Equal(MyUtils.defaultProfileName, NextStart().currentProfile.Name);
         }
 
@@ -127,13 +135,7 @@ namespace eDocPluginBarcodeSplit.Tests
         [Fact]
         public void CopyAndRenameCarryTheSettingsAndMoveTheFile()
         {
-            XMLProfile other = new XMLProfile();
-            other.Name = "Invoices";
-            other.DestinationFolder = "/tmp/invoices";
-            other.RecognizeTypes.Add(new Barcode1DTag(Barcode1DReaderType.Barcode1DReaderCode39));
-            other.SaveXML();
-            MyUtils.xmlFiles.GetXMLFilesFromFolder(folder);
-            MyUtils.xmlFiles.currentProfile = MyUtils.xmlFiles.profiles.Single(p => p.Name == "Invoices");
+            MyUtils.xmlFiles.currentProfile = Invoices();
             FConfig f = Open(true, 0);
 
             Answer("Bills");
@@ -153,10 +155,7 @@ namespace eDocPluginBarcodeSplit.Tests
         [Fact]
         public void ThePickerOnlyLetsAProfileBeChosen()
         {
-            XMLProfile other = new XMLProfile();
-            other.Name = "Invoices";
-            other.SaveXML();
-            MyUtils.xmlFiles.GetXMLFilesFromFolder(folder);
+            Invoices();
             FConfig f = Open(false, 0);
             Assert.False(Helpers.Field<TextBox>(f, "tbDestinationFolder").Enabled);
             Assert.Single(Helpers.Field<TabControl>(f, "tab").TabPages);
