@@ -186,12 +186,12 @@ namespace eDocPluginBarcodeSplit
 
         /// <summary>
         /// Also used as the Tick handler of the short-lived timers from clbBarcodeTypes_ItemCheck.
-        /// Stop and Dispose always act on topTimer, whichever timer fired.
+        /// Stop and Dispose act on whichever timer fired.
         /// </summary>
         private void topTimer_Tick(object sender, EventArgs e)
         {
-            topTimer.Stop();
-            topTimer.Dispose();
+            ((Timer)sender).Stop();
+            ((Timer)sender).Dispose();
 
             if (this.clbBarcodeTypes != null && this.clbBarcodeTypes.CheckedItems != null && this.clbBarcodeTypes.CheckedItems.Count == 0)
             {
@@ -334,6 +334,7 @@ namespace eDocPluginBarcodeSplit
                 this.cbProfiles.SelectedIndex = this.cbProfiles.Items.Add(profile);
                 fromLoad = false;
             }
+            save.Dispose();
         }
 
         private void btCopy_Click(object sender, EventArgs e)
@@ -364,6 +365,7 @@ namespace eDocPluginBarcodeSplit
                 MyUtils.xmlFiles.SaveReg();
                 this.cbProfiles.SelectedIndex = this.cbProfiles.Items.Add(profile);
             }
+            save.Dispose();
         }
 
         private void btRename_Click(object sender, EventArgs e)
@@ -387,6 +389,7 @@ namespace eDocPluginBarcodeSplit
                 int newItem = this.cbProfiles.Items.Add(MyUtils.xmlFiles.currentProfile);
                 this.cbProfiles.SelectedIndex = newItem;
             }
+            save.Dispose();
         }
 
         private void btDelete_Click(object sender, EventArgs e)
@@ -501,7 +504,8 @@ namespace eDocPluginBarcodeSplit
         /// </summary>
         private void clbBarcodeTypes_ItemCheck(object sender, ItemCheckEventArgs e)
         {
-            if (this.clbBarcodeTypes.CheckedItems != null && this.clbBarcodeTypes.CheckedItems.Count == 0)
+            // CheckedItems still counts the item being unchecked.
+            if (this.clbBarcodeTypes.CheckedItems != null && (this.clbBarcodeTypes.CheckedItems.Count == 0 || (this.clbBarcodeTypes.CheckedItems.Count == 1 && e.NewValue == CheckState.Unchecked)))
             {
                 //que se desactive el ultimo check es tb. Lo comprobamos después    
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();

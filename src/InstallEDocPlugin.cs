@@ -125,10 +125,9 @@ namespace eDocPluginBarcodeSplit
 			{
 				if( MyUtils.ePort != null )
 				{
-					bool newPluginPagesSettingsEnable = false;
-		
 					foreach( string prnName in MyUtils.printerNames )
 					{
+						bool newPluginPagesSettingsEnable = false;
 						ChainsManager cm = MyUtils.ePort.GetChainsManager( prnName );
 						if( cm != null )
 						{
@@ -150,8 +149,6 @@ namespace eDocPluginBarcodeSplit
 								cm.CreateChain( Resources.PluginName, Resources.PluginName );
 								cm.AppendChainPlugin( Resources.PluginName, Resources.PluginName );
 								cm.currentChain = Resources.PluginName;
-								// Once set, this flag stays true for all later printers in the
-								// loop, so their plugin pages are enabled too.
 								newPluginPagesSettingsEnable = true;
 							}
 							cm.WriteSettings();

@@ -73,6 +73,8 @@ namespace eDocPluginBarcodeSplit
 		/// </summary>
 		private void dgvPrintersChains_CellContentClick( object sender, DataGridViewCellEventArgs e )
 		{
+			// A click on a column header comes with row index -1.
+			if( e.RowIndex < 0 ) { return; }
 			DataGridViewRow r = dgvPrintersChains.Rows[ e.RowIndex ];
 			if( e.ColumnIndex == 2 )
 			{

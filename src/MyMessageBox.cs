@@ -46,6 +46,7 @@ namespace eDocPluginBarcodeSplit
 			// btOK
 			// 
 			this.btOK.Location = new System.Drawing.Point( 177, 227 );
+			this.btOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btOK.Name = "btOK";
 			this.btOK.Size = new System.Drawing.Size( 75, 23 );
 			this.btOK.TabIndex = 0;

@@ -38,10 +38,9 @@ namespace eDocPluginBarcodeSplit
 		public static PCList chainsWithoutPlugin = new PCList();
 
 		/// <summary>
-		/// Built at type load from argPrinterAlt, which is still empty then; later changes to
-		/// argPrinterAlt do not update it.
+		/// The window positions of the printer given by argPrinterAlt.
 		/// </summary>
-		public static string regCoords = regPath + "\\" + argPrinterAlt + "\\Coords";
+		public static string regCoords { get { return regPath + "\\" + argPrinterAlt + "\\Coords"; } }
 
 		/// <summary>
 		/// Order matters: both chain lists are built from printerNames, so the printers must be

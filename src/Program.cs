@@ -11,6 +11,9 @@ namespace eDocPluginBarcodeSplit
 {
     static class Program
     {
+        // Held here so the named event lives as long as the process.
+        static EventWaitHandle hndl;
+
         /// <summary>
         /// Punto di ingresso principale dell'applicazione.
         /// </summary>
@@ -45,7 +48,7 @@ namespace eDocPluginBarcodeSplit
                 // Create named here so the handle is available for running duration.
                 try
                 {
-                    EventWaitHandle hndl = new EventWaitHandle(false, EventResetMode.AutoReset, lockName);
+                    hndl = new EventWaitHandle(false, EventResetMode.AutoReset, lockName);
                 }
                 catch
                 {
@@ -321,12 +324,12 @@ namespace eDocPluginBarcodeSplit
             {
                 try
                 {
-                    exitCode = SplitPDFFile(splitFile);
+                    exitCode = Math.Max(exitCode, SplitPDFFile(splitFile));
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show(new ForeWnd(), ex.Message, eDocPluginBarcodeSplit.Properties.Resources.pluginTitle);
-                    exitCode = 1;   //errore con msg gia' emesso
+                    exitCode = Math.Max(exitCode, 1);   //errore con msg gia' emesso
                 }
             }
 
@@ -339,7 +342,7 @@ namespace eDocPluginBarcodeSplit
             {
                 exitCode = 3;
             }
-            return (0);
+            return (exitCode);
         }
 
         private static bool Test(string appID, int i0, int i1)
@@ -516,11 +519,13 @@ namespace eDocPluginBarcodeSplit
             if (status == GdPictureStatus.FileNotFound)
             {
                 //file non trovato
+                pdf.Dispose();
+                imaging.Dispose();
                 return 0;
             }
-            else if ((int)status == 502)
+            else if (status != GdPictureStatus.OK)
             {
-                //file malformato
+                //file malformato o illeggibile
                 try
                 {
                     pdf.CloseDocument();
@@ -528,6 +533,8 @@ namespace eDocPluginBarcodeSplit
                 catch
                 {
                 }
+                pdf.Dispose();
+                imaging.Dispose();
                 return 0;
             }
 
@@ -591,8 +598,10 @@ namespace eDocPluginBarcodeSplit
                 }
             }
             pdf.CloseDocument();
+            pdf.Dispose();
             imaging.Dispose();
 
+            int exitCode = 0;
             if (barcodeInfos.Count == 0)
             {
                 //nessun codice, copio il file originale nella destinazione
@@ -602,14 +611,18 @@ namespace eDocPluginBarcodeSplit
                 {
                     File.Copy(pdfPath, outfile);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(new ForeWnd(), ex.Message, eDocPluginBarcodeSplit.Properties.Resources.pluginTitle);
+                    exitCode = 1;
+                }
                 if (MyUtils.xmlFiles.currentProfile.HideBarcodeMessage == false)
                 {
                     //avviso che non ha letto barcode
                     string msg = eDocPluginBarcodeSplit.Properties.Resources.NoBarcodesMessage;
                     MessageBox.Show(new ForeWnd(), msg, eDocPluginBarcodeSplit.Properties.Resources.pluginTitle);
                 }
-                return (0);
+                return (exitCode);
             }
 
             GdPicture11.GdPicturePDF pdf_mod = new GdPicture11.GdPicturePDF();
@@ -636,14 +649,16 @@ namespace eDocPluginBarcodeSplit
                     }
                     pdf_mod.SaveToFile(outfile, true);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(new ForeWnd(), ex.Message, eDocPluginBarcodeSplit.Properties.Resources.pluginTitle);
+                    exitCode = 1;
                 }
                 lastPageCount = pageFirst - 1;
                 pdf_mod.CloseDocument();
             }
             pdf_mod.Dispose();
-            return (0);
+            return (exitCode);
         }
 
         private static string GetParam(string arg, string param)

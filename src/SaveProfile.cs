@@ -38,6 +38,8 @@ namespace eDocPluginBarcodeSplit
         private bool CheckProfile(string name, out string profileName)
         {
             bool ok = true;
+            // The profile's file name, as XMLProfile.GetXmlPath makes it.
+            name = MyUtils.GetSafeProfilePathName(name);
             string newName = MyUtils.profilesFolder + @"\" + name + ".xml";
             if (File.Exists(newName) == true)
             {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 namespace eDocPluginBarcodeSplit.Tests
@@ -9,6 +10,7 @@ namespace eDocPluginBarcodeSplit.Tests
     /// /INSTALL and /REMOVE as the driver starts them, with the printer stand-in's files in a
     /// folder of the test's own.
     /// </summary>
+    [Collection("Program state")]
     public class InstallTests
     {
         private const string Driver = "eDocPrintPro";
@@ -63,6 +65,12 @@ namespace eDocPluginBarcodeSplit.Tests
             Assert.True((bool)Helpers.Call(typeof(MyUtils), "IsEDocPrintPro", @"\\server\Anne's PDF"));
             Assert.True((bool)Helpers.Call(typeof(MyUtils), "IsEDocPrintPro", "Anne's PDF"));
             Assert.False((bool)Helpers.Call(typeof(MyUtils), "IsEDocPrintPro", "Office"));
+        }
+
+        [Fact]
+        public void AClickOnAColumnHeaderOfTheChainDialogIsPassedOver()
+        {
+            Helpers.Invoke(new InstallEDocPlugin_Form(), "dgvPrintersChains_CellContentClick", null, new DataGridViewCellEventArgs(2, -1));
         }
 
         [Fact]

@@ -80,6 +80,18 @@ namespace eDocPluginBarcodeSplit.Tests
             Assert.True(next.currentProfile.HideBarcodeMessage);
             Assert.False(next.currentProfile.ShowConfirmationMessage);
             Assert.Equal(new[] { "Code128", "EAN13" }, Types(next.currentProfile));
+            Assert.NotNull(Microsoft.Win32.Registry.CurrentUser.OpenSubKey(MyUtils.regPath + "\\" + MyUtils.argPrinterAlt + "\\Coords"));
+        }
+
+        [Fact]
+        public void ACode128FallbackTimerStopsOnceItFired()
+        {
+            FConfig f = Open(true, 0);
+            Timer timer = new Timer();
+            timer.Start();
+            Helpers.Invoke(f, "topTimer_Tick", timer, EventArgs.Empty);
+            Assert.False(timer.Enabled);
+            f.Close();
         }
 
         [Fact]
@@ -168,12 +180,27 @@ namespace eDocPluginBarcodeSplit.Tests
         }
 
         [Fact]
-        public void MyMessageBoxOpens()
+        public void MyMessageBoxOpensAndOkClosesIt()
         {
             MyMessageBox box = new MyMessageBox();
-            box.Show();
-            Assert.True(box.Visible);
-            box.Close();
+            Timer click = new Timer();
+            click.Interval = 300;
+            bool clicked = false;
+            click.Tick += (s, e) =>
+            {
+                // The next tick closes a box that OK left open.
+                if (clicked)
+                {
+                    click.Stop();
+                    if (box.Visible)
+                        box.Close();
+                    return;
+                }
+                clicked = true;
+                Helpers.Field<Button>(box, "btOK").PerformClick();
+            };
+            click.Start();
+            Assert.Equal(DialogResult.OK, box.ShowDialog());
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using GdPicture11;
 using PdfSharp.Pdf.IO;
 using Xunit;
@@ -58,6 +59,29 @@ namespace eDocPluginBarcodeSplit.Tests
         {
             Split(new[] { "CODE_128:FIRST", "CODE_128:SECOND" }, new string[0], new[] { "CODE_39:OTHER" });
             Assert.Equal(new Dictionary<string, int> { { "FIRST.pdf", 3 } }, Parts());
+        }
+
+        [Fact]
+        public void APartThatCannotBeSavedIsReportedAndTheOthersAreWritten()
+        {
+            Directory.CreateDirectory(Path.Combine(output, "INV-2.pdf"));
+            int messages = 0;
+            Timer dismiss = new Timer();
+            dismiss.Tick += (s, e) =>
+            {
+                foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    messages++;
+                    message.Close();
+                }
+            };
+            dismiss.Start();
+            string pdf = Path.Combine(Helpers.TempFolder(), "batch.pdf");
+            Helpers.WritePdf(pdf, new[] { "CODE_128:INV-1" }, new[] { "CODE_128:INV-2" });
+            Assert.Equal(1, Helpers.Call(typeof(Program), "SplitPDFFile", pdf));
+            dismiss.Stop();
+            Assert.Equal(1, messages);
+            Assert.True(File.Exists(Path.Combine(output, "INV-1.pdf")));
         }
 
         [Fact]
