@@ -375,7 +375,6 @@ namespace eDocPluginBarcodeSplit
             save.action = profileAction.renameProfile;
             save.Text = eDocPluginBarcodeSplit.Properties.Resources.TitleProfileRename;
             save.ProfileName = MyUtils.xmlFiles.currentProfile.Name;
-            string actualName = cbProfiles.SelectedItem.ToString();
             // Taken before the rename, because the path is computed from the profile name.
             string xmlSource = MyUtils.xmlFiles.currentProfile.GetXmlPath(true);
             if (save.ShowDialog() == DialogResult.OK)
@@ -397,7 +396,6 @@ namespace eDocPluginBarcodeSplit
             if (this.cbProfiles.SelectedIndex < 0) return;
             if (MyUtils.xmlFiles.currentProfile.Name.ToLower() == MyUtils.defaultProfileName.ToLower())
                 return;
-            string act = this.cbProfiles.SelectedItem.ToString();
             string xmlSource = MyUtils.xmlFiles.currentProfile.GetXmlPath(true);
             // Button2 (No) is the default button.
             if (MessageBox.Show(new ForeWnd(), eDocPluginBarcodeSplit.Properties.Resources.DeleProfile + "\"" + MyUtils.xmlFiles.currentProfile.Name + "\"", eDocPluginBarcodeSplit.Properties.Resources.pluginTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Yes)

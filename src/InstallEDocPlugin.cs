@@ -267,9 +267,7 @@ namespace eDocPluginBarcodeSplit
 
 			foreach( string prnName in MyUtils.printerNames )
 			{
-				eDocPort32.Port ePort = MyUtils.ePort;
-
-				string iniPath = MyUtils.GetIniPath( ePort, prnName );
+				string iniPath = MyUtils.GetIniPath( MyUtils.ePort, prnName );
 				if( File.Exists( iniPath ) )
 				{
 					try

@@ -81,7 +81,7 @@ namespace eDocPluginBarcodeSplit
 				bool addMe = true;
 				if( r.Cells[ 2 ].Value == null ) { addMe = false; }
 				else { addMe = ( bool )r.Cells[ 2 ].Value; }
-				r.Cells[ 2 ].Value = ( bool )( !addMe );
+				r.Cells[ 2 ].Value = !addMe;
 			}
 		}
 

@@ -23,9 +23,6 @@ namespace eDocPluginBarcodeSplit
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            Assembly assembly = Assembly.Load("eDocPluginBarcodeSplit");
-            string assemblyName = assembly.FullName;
-
             string lockName = "eDocPluginBarcodeSplit";
             string fromFolder = "";
             string[] files = null;

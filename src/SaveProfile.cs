@@ -83,10 +83,6 @@ namespace eDocPluginBarcodeSplit
             // The typed name becomes a file name, so characters not allowed in Windows file names
             // are swallowed.
             string invalidProfileChar = @"\/:*?""<>|";
-            foreach (char c in @"\/:*?""<>|")
-            {
-                invalidProfileChar += c.ToString();
-            }
             if (invalidProfileChar.IndexOf(e.KeyChar) >= 0)
             {
                 e.Handled = true;
