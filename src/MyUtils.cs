@@ -240,20 +240,20 @@ namespace eDocPluginBarcodeSplit
 		public static string ProfilesFolder( string printer )
 		{
 			string profsDir = "";
-			eDocPort32.Port xx = null;
+			eDocPort32.Port port = null;
 			try
 			{
-				xx = new eDocPort32.Port();
+				port = new eDocPort32.Port();
 			}
 			catch { }
-			if( xx == null )
+			if( port == null )
 			{
 				MessageBox.Show( new ForeWnd(), Resources.InvalidEDocDriver, Resources.pluginTitle );
 				return "";
 			}
 			try
 			{
-				eDocPort32.LayoutPage lp = xx.GetLayoutPage( printer );
+				eDocPort32.LayoutPage lp = port.GetLayoutPage( printer );
 				if( lp == null ) { return ""; }
 				lp.ReadSettings();
 				profsDir = lp.esfFolder + "\\BarcodeSplit";

@@ -395,17 +395,17 @@ namespace eDocPluginBarcodeSplit
 
             string outfile = "";
             char[] invalidfilenamechar = Path.GetInvalidFileNameChars();
-            string si = bci.value;
+            string baseName = bci.value;
             foreach (char c in invalidfilenamechar)
             {
-                si = si.Replace(c, '_');
+                baseName = baseName.Replace(c, '_');
             }
 
-            outfile = retpath + @"\" + si + ".pdf";
+            outfile = retpath + @"\" + baseName + ".pdf";
             int i = 2;
             while (File.Exists(outfile) == true)
             {
-                outfile = retpath + @"\" + si + "_" + i.ToString() + ".pdf";
+                outfile = retpath + @"\" + baseName + "_" + i.ToString() + ".pdf";
                 i += 1;
             }
             return (outfile);
@@ -437,13 +437,13 @@ namespace eDocPluginBarcodeSplit
             retpath = retpath.TrimEnd('\\');
 
             string outfile = "";
-            string si = Path.GetFileNameWithoutExtension(fromPath) + eDocPluginBarcodeSplit.Properties.Resources.NoCodePartFileName; 
+            string baseName = Path.GetFileNameWithoutExtension(fromPath) + eDocPluginBarcodeSplit.Properties.Resources.NoCodePartFileName; 
 
-            outfile = retpath + @"\" + si + ".pdf";
+            outfile = retpath + @"\" + baseName + ".pdf";
             int i = 2;
             while (File.Exists(outfile) == true)
             {
-                outfile = retpath + @"\" + si + "_" + i.ToString() + ".pdf";
+                outfile = retpath + @"\" + baseName + "_" + i.ToString() + ".pdf";
                 i += 1;
             }
             return (outfile);

@@ -103,19 +103,19 @@ namespace eDocPluginBarcodeSplit
         {
             if (action == profileAction.newProfile)
             {
-                string newName1 = eDocPluginBarcodeSplit.Properties.Resources.NewName;
+                string newName = eDocPluginBarcodeSplit.Properties.Resources.NewName;
                 //cerco un nome libero che assomigli, altrimenti somma 1 a fine nome "NewName X"
                 string usedName = "";
                 // The result is ignored; only the free name is used, so OK starts enabled.
-                CheckProfile(newName1, out usedName);
+                CheckProfile(newName, out usedName);
                 textBoxName.Text = usedName;
             }
             if (action == profileAction.copyProfile)
             {
-                string newName1 = eDocPluginBarcodeSplit.Properties.Resources.NewCopy + " " + profileName;
+                string newName = eDocPluginBarcodeSplit.Properties.Resources.NewCopy + " " + profileName;
                 //cerco un nome libero che assomigli, altrimenti somma 1 a fine nome "NewName X"
                 string usedName = "";
-                CheckProfile(newName1, out usedName);
+                CheckProfile(newName, out usedName);
                 textBoxName.Text = usedName;
             }
             if (action == profileAction.renameProfile)
