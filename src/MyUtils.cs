@@ -40,7 +40,7 @@ namespace eDocPluginBarcodeSplit
 		/// <summary>
 		/// The window positions of the printer given by argPrinterAlt.
 		/// </summary>
-		public static string regCoords { get { return regPath + "\\" + argPrinterAlt + "\\Coords"; } }
+		public static string regCoords { get { return XMLFiles.RegKey + "\\Coords"; } }
 
 		/// <summary>
 		/// Order matters: both chain lists are built from printerNames, so the printers must be

@@ -18,7 +18,7 @@ namespace eDocPluginBarcodeSplit
         /// <summary>
         /// The printer's own key, under the alternate name that is safe for keys and files.
         /// </summary>
-        private static string RegKey
+        internal static string RegKey
         {
             get { return MyUtils.regPath + "\\" + MyUtils.argPrinterAlt; }
         }
