@@ -64,12 +64,12 @@ namespace eDocPluginBarcodeSplit.Tests
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
+        public static string Exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "eDocPluginBarcodeSplit.exe");
+
         /// <summary>
         /// Starts the program as the driver does, with the printer stand-in at root; returns
         /// whether it ended by itself within the time given.
         /// </summary>
-        public static string Exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "eDocPluginBarcodeSplit.exe");
-
         public static bool RunProgram(string root, int milliseconds, params string[] args)
         {
             ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Exe + "\" \"" + string.Join("\" \"", args) + "\"");
